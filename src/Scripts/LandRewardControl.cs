@@ -17,9 +17,11 @@ public class LandRewardControl : MonoBehaviour
     }
 
     private FarmControl landFarm;
+    private LandListEvent landEvent;
 
     void Awake()
     {
+        landEvent = GameObject.Find("Form_land")?.GetComponent<LandListEvent>();
         landFarm = GameObject.Find("Form_land")?.GetComponent<FarmControl>();
     }
     
@@ -50,7 +52,9 @@ public class LandRewardControl : MonoBehaviour
                 Debug.Log("收获水果成功 ID" + position + "数量:" + fruitNum);
                 getFruit.SetActive(true);
                 getFruit2.SetActive(true);
+                mLandData.updateMyLand();
                 GameObject.Find("guideParent").GetComponent<UserGuide>().setStep3();
+                landEvent.updateLandList(3, position);
             }
             else
             {

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 首页订单列表：每块土地一项，显示收获的果实数量
+/// </summary>
+public class OrderControl : MonoBehaviour
+{
+    public Text[] orderTvs;
+
+    public void editHomeList(int id)
+    {
+        orderTvs[id].text = LandListDataControl.GetIns().getLandData(id).fruitNum.ToString();
+    }
+}
