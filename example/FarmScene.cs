@@ -1,6 +1,5 @@
 // The host's part (Unity's scene and event system): builds the farm screen as its scene would,
 // taps a land's button where its panel is interactable, and prints what the screen shows.
-using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -117,9 +116,10 @@ public class FarmScene
         {
             return false;
         }
-        Action click = button == "unlock" ? obj.GetComponent<LandUnLockControl>().onClickUnLockPlant
-            : button == "plant" ? obj.GetComponent<LandPlantControl>().onClickPlantFruit : obj.GetComponent<LandRewardControl>().onClickRewardFruit;
-        click();
+        // 面板上的那个按钮
+        obj.GetComponent<LandUnLockControl>()?.onClickUnLockPlant();
+        obj.GetComponent<LandPlantControl>()?.onClickPlantFruit();
+        obj.GetComponent<LandRewardControl>()?.onClickRewardFruit();
         Engine.Run(0);
         return true;
     }
