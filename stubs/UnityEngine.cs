@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), which cannot be had here: a plain object tree with
-// components, the messages Unity sends to scripts (Awake, OnEnable, Start, Update), frames that the
+// components, the messages Unity sends to scripts (Awake, OnEnable, Start, Update, OnDestroy), frames that the
 // host runs, PlayerPrefs in memory, and the Android activity as a recorder of calls. Not the engine.
 using System;
 using System.Collections;
@@ -33,6 +33,7 @@ namespace UnityEngine
         public string name;
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
+        internal bool destroyed;
 
         public GameObject(string name)
         {
@@ -50,6 +51,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The object of type 'GameObject' has been destroyed: " + name);
+            }
             bool was = activeInHierarchy;
             activeSelf = value;
             if (!was && activeInHierarchy)
@@ -137,6 +142,15 @@ namespace UnityEngine
             send("OnEnable");
         }
 
+        // 销毁时：醒过的才收到 OnDestroy
+        internal void destroy()
+        {
+            if (awoken)
+            {
+                send("OnDestroy");
+            }
+        }
+
         // 每帧：第一次 Update 之前 Start
         internal void update()
         {
@@ -163,6 +177,11 @@ namespace UnityEngine
                 Console.WriteLine(e.InnerException);
             }
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class MonoBehaviour : Component
@@ -220,8 +239,17 @@ namespace UnityEngine
             }
         }
 
+        // 卸载场景：销毁所有对象
         public static void Clear()
         {
+            foreach (GameObject obj in GameObject.all.ToArray())
+            {
+                obj.destroyed = true;
+                foreach (Component c in obj.components.ToArray())
+                {
+                    c.destroy();
+                }
+            }
             GameObject.all.Clear();
             DG.Tweening.DOTween.tweens.Clear();
             AndroidJavaObject.calls.Clear();

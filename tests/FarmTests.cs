@@ -107,6 +107,13 @@ public class FarmTests
         Assert.False(tip.activeSelf);
         CoinNumControl.GetIns().getMyCoin = 11;
         Assert.True(tip.activeSelf);
+
+        // 场景重新加载后，金币变化不再通知已销毁的土地
+        Engine.Clear();
+        scene = new FarmScene();
+        Engine.Run(0);
+        CoinNumControl.GetIns().getMyCoin = 20;
+        Assert.True(scene.lands[1].GetComponent<LandAnimationControl>().unLockTip.activeSelf);
     }
 
     [Fact]

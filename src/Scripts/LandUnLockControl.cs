@@ -38,6 +38,11 @@ public class LandUnLockControl : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        CoinNumControl.GetIns().OnVariableChange -= new CoinNumControl.OnCoinNumChangeDelegate(coinChange);
+    }
+
     private void coinChange(int num)
     {
         if (position != -1)
