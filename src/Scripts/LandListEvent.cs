@@ -24,28 +24,28 @@ public class LandListEvent: MonoBehaviour
 	/// 4 种子种植成功
 	/// -2 使用加速剂
 	/// </summary>
-	public void updateLandList(int action,int id)
+	public void updateLandList(int action,int position)
 	{
 		switch (action)
 		{
 		case 1:
-			syncServiceData (id + 1, 1);
+			syncServiceData (position + 1, 1);
 			break;
         case 3:
-            syncServiceData(id + 1, 3);
-            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(id);
-            GameObject.Find("OrderView").GetComponent<OrderControl>().editHomeList(id);
+            syncServiceData(position + 1, 3);
+            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(position);
+            GameObject.Find("OrderView").GetComponent<OrderControl>().editHomeList(position);
 
             break;
         case 4:
-            syncServiceData(id + 1, 2);
-            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(id);
+            syncServiceData(position + 1, 2);
+            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(position);
             break;
 
         case -2:
             //Java加速好才调用Unity播放动画
-            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(id);
-            syncServiceAccelerateData(id + 1);
+            GameObject.Find("GameManager").GetComponent<UnityToAndroid>().getCard(position);
+            syncServiceAccelerateData(position + 1);
             break;
         }
     }

@@ -8,8 +8,8 @@ public class OrderControl : MonoBehaviour
 {
     public Text[] orderTvs;
 
-    public void editHomeList(int id)
+    public void editHomeList(int position)
     {
-        orderTvs[id].text = LandListDataControl.GetIns().getLandData(id).fruitNum.ToString();
+        orderTvs[position].text = LandListDataControl.GetIns().getLandData(position).fruitNum.ToString();
     }
 }

@@ -36,9 +36,9 @@ public class UnityToAndroid : MonoBehaviour
     /// <summary>
     /// 获得卡片碎片：显示碎片，OnEnable 里飞向目标后隐藏
     /// </summary>
-    public void getCard(int id)
+    public void getCard(int position)
     {
-        Debug.Log("获得卡片碎片 土地ID" + id);
+        Debug.Log("获得卡片碎片 土地ID" + position);
         puzzleObj.SetActive(true);
     }
 }
