@@ -29,7 +29,7 @@ public class LandUnLockControl : MonoBehaviour
     void Start()
     {
 
-        CoinNumControl.GetIns().OnVariableChange += new CoinNumControl.OnCoinNumChangeDelegate(coinChange);
+        CoinNumControl.GetIns().OnVariableChange += coinChange;
         if (position != -1)
         {
             unLockPriceTv.text = mLandData.getMyLandEntity.unlockPrice.ToString();
@@ -40,7 +40,7 @@ public class LandUnLockControl : MonoBehaviour
 
     void OnDestroy()
     {
-        CoinNumControl.GetIns().OnVariableChange -= new CoinNumControl.OnCoinNumChangeDelegate(coinChange);
+        CoinNumControl.GetIns().OnVariableChange -= coinChange;
     }
 
     private void coinChange(int num)
