@@ -17,13 +17,13 @@ public class FarmScene
         GameObject form = child(root, "Form_land");
         form.AddComponent<LandListEvent>();
         form.AddComponent<FarmControl>();
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < lands.Length; i++)
         {
             lands[i] = land(form, i);
         }
         OrderControl order = child(root, "OrderView").AddComponent<OrderControl>();
-        order.orderTvs = new Text[9];
-        for (int i = 0; i < 9; i++)
+        order.orderTvs = new Text[lands.Length];
+        for (int i = 0; i < order.orderTvs.Length; i++)
         {
             order.orderTvs[i] = text(order.gameObject, "order" + (i + 1));
         }
@@ -43,7 +43,7 @@ public class FarmScene
         // 引导遮罩在最上层
         UserGuide guide = child(root, "guideParent").AddComponent<UserGuide>();
         guide.steps = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < guide.steps.Length; i++)
         {
             Text step = text(guide.gameObject, "step" + (i + 1), false);
             step.text = "引导第" + (i + 1) + "步";

@@ -29,7 +29,7 @@ while ((line = Console.ReadLine()) != null)
     Console.WriteLine("> " + line);
     int n = 0;
     string command = words.Length == 2 && int.TryParse(words[1], out n) ? words[0] : "";
-    bool onLand = n >= 1 && n <= 9;
+    bool onLand = n >= 1 && n <= scene.lands.Length;
     switch (command)
     {
         case "unlock":
